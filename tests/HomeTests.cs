@@ -1,0 +1,92 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The scripts' statics outlive a scene, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The home screen, through play's scenes and the stand-in's frames.
+/// </summary>
+public class HomeTests
+{
+    public HomeTests()
+    {
+        GameManager.haveFish = 100;
+        GameManager.haveMoney = 1000;
+        GameManager.weekCount = 0;
+        GameManager.grewPower = 1;
+    }
+
+    /// <summary>
+    /// The first active object of the scene with that name.
+    /// </summary>
+    public static GameObject Find(string name)
+    {
+        return Engine.Objects.FirstOrDefault(o => o.name == name && o.activeSelf);
+    }
+
+    [Fact]
+    public void HomeShowsMoneyFishAndWeeksLeft()
+    {
+        GameManager.weekCount = 2;
+        string screen = Program.Start("Home");
+        Assert.Contains("Money: 1000万円", screen);
+        Assert.Contains("Fish: 100匹", screen);
+        Assert.Contains("Weeks: 4週", screen);
+    }
+
+    [Fact]
+    public void SixthWeekClearsOrEndsAndNoFishEnds()
+    {
+        GameManager.weekCount = 6;
+        GameManager.haveFish = 150;
+        GameManager.haveMoney = 1500;
+        Program.Start("Home");
+        Assert.Equal("Clear", Engine.SceneName);
+
+        GameManager.haveMoney = 1499;
+        Program.Start("Home");
+        Assert.Equal("End", Engine.SceneName);
+
+        GameManager.weekCount = 1;
+        GameManager.haveMoney = 1500;
+        GameManager.haveFish = 0;
+        Program.Start("Home");
+        Assert.Equal("End", Engine.SceneName);
+    }
+
+    [Fact]
+    public void ResultBackReturnsHome()
+    {
+        Program.Start("Mode1Clear");
+        Assert.StartsWith("== Home ==", Program.Run("send Back Load"));
+        Assert.Contains("Money: 1000万円", Program.Run("wait 1"));
+    }
+
+    [Fact]
+    public void PanelsOpenAndClose()
+    {
+        Program.Start("Home");
+        Assert.Null(Find("Panel"));
+        Assert.Contains("\nPanel:", Program.Run("send GameManager Purpse Panel"));
+        Assert.DoesNotContain("\nPanel:", Program.Run("send GameManager Hidden Panel"));
+        Assert.Contains("\nImage\n", Program.Run("send SetImage Display"));
+        Assert.DoesNotContain("\nImage\n", Program.Run("send SetImage Hidden"));
+    }
+
+    [Fact]
+    public void HintShowsAMessageAndHidesOneIcon()
+    {
+        Program.Start("Home");
+        string[] messages = Find("HintManager").GetComponent<HintManager>().message;
+        Text hint = Find("HintText").GetComponent<Text>();
+        Assert.Contains(hint.text, messages);
+        Assert.True(Find("HintIcon1") == null ^ Find("HintIcon2") == null);
+
+        hint.text = "";
+        Program.Run("send HintManager ClickMessage");
+        Assert.Contains(hint.text, messages);
+    }
+}
