@@ -10,6 +10,7 @@ public static class Scenes
     public static void Register()
     {
         Engine.Scenes["Home"] = Home;
+        Engine.Scenes["Mode1"] = Mode1;
         Engine.Scenes["Mode1Clear"] = () => Result("航行成功！");
         Engine.Scenes["Mode1Miss"] = () => Result("航行失敗…");
         Engine.Scenes["Mode3Clear"] = () => Result("エサやり成功！");
@@ -51,6 +52,38 @@ public static class Scenes
         image.ImageObject = new GameObject("Image");
         image.ImageObject.SetActive(false);
         Label("Panel", "目標: 魚150匹、お金1500万円").SetActive(false);
+    }
+
+    /// <summary>
+    /// The boat run: a prompt for Space, and the manager with its prefabs, texts and reward.
+    /// </summary>
+    private static void Mode1()
+    {
+        Label("Start5", "スペースキーでスタート").AddComponent<Start5>();
+        GameObject effect = Engine.Prefab("DamageEfect");
+        GameObject icon = Engine.Prefab("CruiseIcon");
+        icon.AddComponent<Icon>();
+        GameObject cruiser = Engine.Prefab("Cruiser");
+        CruiserController controller = cruiser.AddComponent<CruiserController>();
+        controller.damageEfect = effect;
+        controller.CruiseIcon = icon;
+        cruiser.AddComponent<BoxCollider2D>();
+        GameObject enemy = Engine.Prefab("Enemy");
+        enemy.AddComponent<Enemy>();
+        enemy.AddComponent<BoxCollider2D>();
+        CommandStatus status = new GameObject("Mode1Button").AddComponent<CommandStatus>();
+        status.plusMoney = 100;
+        status.changeFish = 10;
+
+        Mode1GameManager manager = new GameObject("Mode1GameManager").AddComponent<Mode1GameManager>();
+        manager.cruise = cruiser;
+        manager.enemy = enemy;
+        manager.time = Label("Time", "60");
+        manager.countDown = Label("CountDown", "");
+        manager.End = Label("End", "終了！");
+        manager.End.SetActive(false);
+        manager.damageEfect = effect;
+        manager.Mode1Button = status.gameObject;
     }
 
     /// <summary>

@@ -148,10 +148,10 @@ public class Mode1GameManager : MonoBehaviour
         else
         {
             Destroy(efect);
-            GameJudge();
-            // Skips the end sequence before the countdown has ever finished.
+            // Skips the judgement and the end sequence before the countdown has ever finished.
             if (start > 4)
             {
+                GameJudge();
                 endTime += Time.deltaTime;
                 if (endTime > 1.5)
                 {

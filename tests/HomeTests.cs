@@ -58,6 +58,16 @@ public class HomeTests
     }
 
     [Fact]
+    public void ModeButtonsLoadTheirScenes()
+    {
+        foreach (string mode in new[] { "Mode1" })
+        {
+            Program.Start("Home");
+            Assert.Contains("== " + mode + " ==", Program.Run("send " + mode + "Button Load"));
+        }
+    }
+
+    [Fact]
     public void ResultBackReturnsHome()
     {
         Program.Start("Mode1Clear");
