@@ -11,6 +11,7 @@ public static class Scenes
     {
         Engine.Scenes["Home"] = Home;
         Engine.Scenes["Mode1"] = Mode1;
+        Engine.Scenes["Mode2"] = Mode2;
         Engine.Scenes["Mode1Clear"] = () => Result("航行成功！");
         Engine.Scenes["Mode1Miss"] = () => Result("航行失敗…");
         Engine.Scenes["Mode3Clear"] = () => Result("エサやり成功！");
@@ -84,6 +85,84 @@ public static class Scenes
         manager.End.SetActive(false);
         manager.damageEfect = effect;
         manager.Mode1Button = status.gameObject;
+    }
+
+    /// <summary>
+    /// The tower battle: the player's tower on the right, the enemy's on the left, and the two
+    /// spawners with their units.
+    /// </summary>
+    private static void Mode2()
+    {
+        Game2Cotroller game = new GameObject("Game2").AddComponent<Game2Cotroller>();
+        game.PlayerMoney = Label("PlayerMoney", "");
+        game.EnemyMoney = Label("EnemyMoney", "");
+        game.FinishText = Label("FinishText", "");
+        game.FinishText.transform.position = new Vector3(0, 10, 0);
+        game.FinishButton = new GameObject("FinishButton");
+        game.FinishButton.SetActive(false);
+
+        GameObject heroTower = Tower("HeroTower", 8);
+        heroTower.AddComponent<Game2Player>().HpText = Label("PlayerHp", "");
+        GameObject enemyTower = Tower("EnemyTower", -8);
+        enemyTower.AddComponent<Mode2EnemyManager>().HpText = Label("EnemyHp", "");
+
+        GameObject heroes = new GameObject("PlayerCharCreate");
+        heroes.transform.position = new Vector3(7, 0, 0);
+        heroes.AddComponent<PlayerCharCreate>().HeroObject = new[]
+        {
+            Hero("Hero1", 5, 30, 5, 2), Hero("Hero2", 10, 50, 10, 1.5f), Hero("Hero3", 20, 80, 20, 1),
+            Hero("Hero4", 30, 120, 30, 1), Hero("Hero5", 40, 200, 40, 0.8f), Hero("Hero6", 1, 1, 10, 1)
+        };
+        GameObject enemies = new GameObject("EnemySpawn");
+        enemies.transform.position = new Vector3(-7, 0, 0);
+        enemies.AddComponent<EnemySpawn>().EnemyObject = new[]
+        {
+            Enemy2("Enemy1", 3, 15, 5, 3), Enemy2("Enemy2", 6, 30, 10, 6), Enemy2("Enemy3", 10, 60, 20, 12)
+        };
+    }
+
+    private static GameObject Tower(string tag, float x)
+    {
+        GameObject tower = new GameObject(tag);
+        tower.tag = tag;
+        tower.transform.position = new Vector3(x, 0, 0);
+        tower.AddComponent<BoxCollider2D>();
+        return tower;
+    }
+
+    private static GameObject Hero(string name, int power, int hp, int cost, float speed)
+    {
+        GameObject hero = Engine.Prefab(name);
+        hero.tag = "Hero";
+        Mode2Player player = hero.AddComponent<Mode2Player>();
+        player.attackMove = new[] { 0.2f, 0.4f, 0.6f };
+        player.WalkMove = new[] { 0.25f, 0.5f };
+        player.EnemyImage = new[] { new Sprite(), new Sprite(), new Sprite() };
+        player.WalkImage = new[] { new Sprite(), new Sprite() };
+        player.heroPower = power;
+        player.heroHp = hp;
+        player.heroCost = cost;
+        player.heroSpeed = speed;
+        hero.AddComponent<BoxCollider2D>();
+        hero.AddComponent<SpriteRenderer>();
+        return hero;
+    }
+
+    private static GameObject Enemy2(string name, int power, int hp, int cost, int gift)
+    {
+        GameObject enemy = Engine.Prefab(name);
+        enemy.tag = "Enemy";
+        Mode2Enemy unit = enemy.AddComponent<Mode2Enemy>();
+        unit.attackMove = new[] { 0.2f, 0.4f, 0.6f };
+        unit.EnemyImage = new[] { new Sprite(), new Sprite(), new Sprite() };
+        unit.enemyPower = power;
+        unit.enemyHp = hp;
+        unit.enemyCost = cost;
+        unit.enemyGift = gift;
+        unit.enemySpeed = 6;
+        enemy.AddComponent<BoxCollider2D>();
+        enemy.AddComponent<SpriteRenderer>();
+        return enemy;
     }
 
     /// <summary>

@@ -1,0 +1,101 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The tower battle, through the scene as play builds it.
+/// </summary>
+public class Mode2Tests
+{
+    public Mode2Tests()
+    {
+        Game2Cotroller.GameJudge = "途中";
+        Mode2EnemyManager.towerEnemyHp = 100;
+        Game2Player.towerPlayerHp = 50;
+        PlayerCharCreate.PlayerhaveMoney = 0;
+        EnemySpawn.haveMoney = 0;
+        Random.InitState(2);
+        Program.Start("Mode2");
+    }
+
+    private static int Count(string name)
+    {
+        return Engine.Objects.Count(o => o.name == name);
+    }
+
+    [Fact]
+    public void HeroesBringDownTheEnemyTower()
+    {
+        for (int i = 0; i < 200 && Game2Cotroller.GameJudge == "途中"; i++)
+        {
+            Program.Run("send PlayerCharCreate DicedeChar 1");
+            Program.Run("wait 60");
+        }
+        Assert.Contains("FinishText: 成功", Program.Run("wait 200"));
+        Program.Run("hold Space 1");
+        Assert.Equal("成功", Engine.SceneName);
+    }
+
+    [Fact]
+    public void PurchasesTakeTheCostOrBuyNothing()
+    {
+        PlayerCharCreate.PlayerhaveMoney = 12;
+        Program.Run("send PlayerCharCreate DicedeChar 1");
+        Assert.Equal(2, PlayerCharCreate.PlayerhaveMoney);
+        Assert.Equal(1, Count("Hero2(Clone)"));
+
+        Program.Run("send PlayerCharCreate DicedeChar 1");
+        Assert.Equal(2, PlayerCharCreate.PlayerhaveMoney);
+        Assert.Equal(1, Count("Hero2(Clone)"));
+
+        PlayerCharCreate.PlayerhaveMoney = 11;
+        Program.Run("send PlayerCharCreate DicedeChar 5");
+        Assert.Equal(1, PlayerCharCreate.PlayerhaveMoney);
+        Assert.Equal(0, Count("Hero6(Clone)"));
+    }
+
+    [Fact]
+    public void HeroAndEnemyFightUntilOneIsGoneAndTheGiftIsPaid()
+    {
+        PlayerCharCreate.PlayerhaveMoney = 40;
+        Program.Run("send PlayerCharCreate DicedeChar 4");
+        Mode2Player hero = HomeTests.Find("Hero5(Clone)").GetComponent<Mode2Player>();
+        for (int i = 0; i < 1200; i++)
+        {
+            Mode2Enemy[] enemies = Engine.Objects.Select(o => o.GetComponent<Mode2Enemy>()).Where(e => e != null).ToArray();
+            int money = PlayerCharCreate.PlayerhaveMoney;
+            bool fighting = hero.touch;
+            Program.Run("wait 1");
+            Mode2Enemy slain = enemies.FirstOrDefault(e => e == null);
+            if (!(slain is null))
+            {
+                Assert.InRange(PlayerCharCreate.PlayerhaveMoney - money - slain.enemyGift, 0, 1);
+                Assert.True(fighting);
+                return;
+            }
+        }
+        Assert.Fail("No enemy was slain.");
+    }
+
+    [Fact]
+    public void WithNoHeroesThePlayerTowerFallsAndResetStartsOver()
+    {
+        string screen = "";
+        for (int i = 0; i < 60 && Game2Cotroller.GameJudge == "途中"; i++)
+        {
+            screen = Program.Run("wait 60");
+        }
+        Assert.Contains("FinishText: 失敗", screen);
+        Assert.Contains("PlayerHp: HP：00", screen);
+
+        HomeTests.Find("Game2").SendMessage("Reset");
+        Assert.Equal("途中", Game2Cotroller.GameJudge);
+        Assert.Equal(50, Game2Player.towerPlayerHp);
+        Assert.Equal(100, Mode2EnemyManager.towerEnemyHp);
+        Assert.Equal(0, PlayerCharCreate.PlayerhaveMoney);
+        Assert.Equal(0, EnemySpawn.haveMoney);
+
+        Program.Run("hold Escape 1");
+        Assert.Equal("Mode2", Engine.SceneName);
+    }
+}
