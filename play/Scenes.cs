@@ -12,6 +12,7 @@ public static class Scenes
         Engine.Scenes["Home"] = Home;
         Engine.Scenes["Mode1"] = Mode1;
         Engine.Scenes["Mode2"] = Mode2;
+        Engine.Scenes["Mode3"] = Mode3;
         Engine.Scenes["Mode1Clear"] = () => Result("航行成功！");
         Engine.Scenes["Mode1Miss"] = () => Result("航行失敗…");
         Engine.Scenes["Mode3Clear"] = () => Result("エサやり成功！");
@@ -163,6 +164,28 @@ public static class Scenes
         enemy.AddComponent<BoxCollider2D>();
         enemy.AddComponent<SpriteRenderer>();
         return enemy;
+    }
+
+    /// <summary>
+    /// The feeding round: the manager with its texts, the fish and bird prefabs and the reward;
+    /// maxTime and Par keep the script's defaults.
+    /// </summary>
+    private static void Mode3()
+    {
+        CommandStatus status = new GameObject("Mode3Button").AddComponent<CommandStatus>();
+        status.plusMoney = 150;
+        status.changeFish = 15;
+        Mode3GameManager manager = new GameObject("Mode3GameManager").AddComponent<Mode3GameManager>();
+        manager.GameText = Label("GameText", "");
+        manager.FishEatText = Label("FishEatText", "");
+        manager.HungryParText = Label("HungryParText", "");
+        manager.Fish1 = Engine.Prefab("Fish1");
+        manager.Fish1.AddComponent<FishController>().fishSeed = 0;
+        manager.Fish2 = Engine.Prefab("Fish2");
+        manager.Fish2.AddComponent<FishController>().fishSeed = 1;
+        manager.Bird = Engine.Prefab("Bird");
+        manager.Bird.AddComponent<BardControlle>();
+        manager.Mode3Button = status.gameObject;
     }
 
     /// <summary>

@@ -52,10 +52,9 @@ public class Mode3GameManager : MonoBehaviour
             {
                 gameTime += Time.deltaTime;
 
-                // The bird penalty here is a fixed 5 seconds, which only matches the stop test
-                // while maxTime is 50. The +1 keeps the display from reaching 00 while time
-                // remains.
-                GameText.GetComponent<Text>().text = string.Format("{0:D2}", (int)(maxTime - (gameTime + bardEat * 5) + 1));
+                // The bird penalty is the same tenth of maxTime as in the stop test. The +1 keeps
+                // the display from reaching 00 while time remains.
+                GameText.GetComponent<Text>().text = string.Format("{0:D2}", (int)(maxTime - (gameTime + bardEat * maxTime / 10) + 1));
                 FishEatText.GetComponent<Text>().text = "エサやり回数" + string.Format("{0:D2}", fishEat);
                 HungryParText.GetComponent<Text>().text = "空腹度" + string.Format("{0:D2}", hungryPar);
 

@@ -60,7 +60,7 @@ public class HomeTests
     [Fact]
     public void ModeButtonsLoadTheirScenes()
     {
-        foreach (string mode in new[] { "Mode1", "Mode2" })
+        foreach (string mode in new[] { "Mode1", "Mode2", "Mode3" })
         {
             Program.Start("Home");
             Assert.Contains("== " + mode + " ==", Program.Run("send " + mode + "Button Load"));
