@@ -13,6 +13,14 @@ public class HomeTests
 {
     public HomeTests()
     {
+        StartingStatics();
+    }
+
+    /// <summary>
+    /// The home screen's statics as a new game has them.
+    /// </summary>
+    public static void StartingStatics()
+    {
         GameManager.haveFish = 100;
         GameManager.haveMoney = 1000;
         GameManager.weekCount = 0;

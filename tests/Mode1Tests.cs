@@ -8,10 +8,7 @@ public class Mode1Tests
 {
     public Mode1Tests()
     {
-        GameManager.haveFish = 100;
-        GameManager.haveMoney = 1000;
-        GameManager.weekCount = 0;
-        GameManager.grewPower = 1;
+        HomeTests.StartingStatics();
         Mode1GameManager.start = 0;
         Mode1GameManager.gameStart = false;
         Mode1GameManager.lostTime = 0;

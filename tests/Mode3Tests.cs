@@ -9,10 +9,7 @@ public class Mode3Tests
 {
     public Mode3Tests()
     {
-        GameManager.haveFish = 100;
-        GameManager.haveMoney = 1000;
-        GameManager.weekCount = 0;
-        GameManager.grewPower = 1;
+        HomeTests.StartingStatics();
         Mode3GameManager.hungryPar = 100;
         Mode3GameManager.fishEat = 0;
         Mode3GameManager.bardEat = 0;
