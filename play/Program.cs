@@ -115,7 +115,7 @@ public static class Program
     /// <summary>
     /// The first object of the scene with that name, active only unless asked otherwise.
     /// </summary>
-    private static GameObject Find(string name, bool inactiveToo)
+    public static GameObject Find(string name, bool inactiveToo)
     {
         foreach (GameObject gameObject in Engine.Objects)
         {

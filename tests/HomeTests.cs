@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -25,14 +24,6 @@ public class HomeTests
         GameManager.haveMoney = 1000;
         GameManager.weekCount = 0;
         GameManager.grewPower = 1;
-    }
-
-    /// <summary>
-    /// The first active object of the scene with that name.
-    /// </summary>
-    public static GameObject Find(string name)
-    {
-        return Engine.Objects.FirstOrDefault(o => o.name == name && o.activeSelf);
     }
 
     [Fact]
@@ -87,7 +78,7 @@ public class HomeTests
     public void PanelsOpenAndClose()
     {
         Program.Start("Home");
-        Assert.Null(Find("Panel"));
+        Assert.Null(Program.Find("Panel", false));
         Assert.Contains("\nPanel:", Program.Run("send GameManager Purpse Panel"));
         Assert.DoesNotContain("\nPanel:", Program.Run("send GameManager Hidden Panel"));
         Assert.Contains("\nImage\n", Program.Run("send SetImage Display"));
@@ -98,10 +89,10 @@ public class HomeTests
     public void HintShowsAMessageAndHidesOneIcon()
     {
         Program.Start("Home");
-        string[] messages = Find("HintManager").GetComponent<HintManager>().message;
-        Text hint = Find("HintText").GetComponent<Text>();
+        string[] messages = Program.Find("HintManager", false).GetComponent<HintManager>().message;
+        Text hint = Program.Find("HintText", false).GetComponent<Text>();
         Assert.Contains(hint.text, messages);
-        Assert.True(Find("HintIcon1") == null ^ Find("HintIcon2") == null);
+        Assert.True(Program.Find("HintIcon1", false) == null ^ Program.Find("HintIcon2", false) == null);
 
         hint.text = "";
         Program.Run("send HintManager ClickMessage");

@@ -27,7 +27,7 @@ public class Mode1Tests
         Program.Start("Mode1");
         Program.Run("hold Space 1");
         Program.Run("wait 210");
-        return HomeTests.Find("Mode1GameManager").GetComponent<Mode1GameManager>();
+        return Program.Find("Mode1GameManager", false).GetComponent<Mode1GameManager>();
     }
 
     [Fact]
@@ -58,9 +58,9 @@ public class Mode1Tests
     public void HitCostsFiveSecondsOfTheTimeShown()
     {
         Mode1GameManager manager = Started();
-        GameObject cruiser = HomeTests.Find("Cruiser(Clone)");
+        GameObject cruiser = Program.Find("Cruiser(Clone)", false);
         float before = manager.maxTime;
-        HomeTests.Find("Enemy(Clone)").transform.position = cruiser.transform.position;
+        Program.Find("Enemy(Clone)", false).transform.position = cruiser.transform.position;
         string screen = Program.Run("wait 2");
         Assert.InRange(before - manager.maxTime, 5f, 5.1f);
         Assert.Contains("Time: " + (int)manager.maxTime, screen);

@@ -59,7 +59,7 @@ public class Mode2Tests
     {
         PlayerCharCreate.PlayerhaveMoney = 40;
         Program.Run("send PlayerCharCreate DicedeChar 4");
-        Mode2Player hero = HomeTests.Find("Hero5(Clone)").GetComponent<Mode2Player>();
+        Mode2Player hero = Program.Find("Hero5(Clone)", false).GetComponent<Mode2Player>();
         for (int i = 0; i < 1200; i++)
         {
             Mode2Enemy[] enemies = Engine.Objects.Select(o => o.GetComponent<Mode2Enemy>()).Where(e => e != null).ToArray();
@@ -88,7 +88,7 @@ public class Mode2Tests
         Assert.Contains("FinishText: 失敗", screen);
         Assert.Contains("PlayerHp: HP：00", screen);
 
-        HomeTests.Find("Game2").SendMessage("Reset");
+        Program.Find("Game2", false).SendMessage("Reset");
         Assert.Equal("途中", Game2Cotroller.GameJudge);
         Assert.Equal(50, Game2Player.towerPlayerHp);
         Assert.Equal(100, Mode2EnemyManager.towerEnemyHp);
