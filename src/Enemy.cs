@@ -29,7 +29,7 @@ public class Enemy : MonoBehaviour
     {
         if (transform.position.x >= -10)
         {
-            enemyPosition.x = -0.02f - randSpeed;
+            enemyPosition = transform.position;
             // Moves per frame, so speed follows the frame rate.
             transform.Translate(-0.02f - randSpeed, 0, 0);
         }

@@ -34,7 +34,7 @@ public class EnemySpawn : MonoBehaviour
             {
                 // Gives 0 to 3; 3 means "upgrade income" instead of spawning, and only 0 to 2
                 // index EnemyObject.
-                enemyNo = (int)(Random.value * 4);
+                enemyNo = (int)(Random.value * 4) % 4;
                 if (enemyNo != 3)
                 {
                     decideNo = true;

@@ -26,7 +26,7 @@ public class HintManager : MonoBehaviour
     public void ClickMessage()
     {
         // Gives 0 to 4, so message needs at least five entries.
-        int no = (int)(Random.value * 5);
+        int no = (int)(Random.value * 5) % 5;
 
         HintText.GetComponent<Text>().text = message[no];
 

@@ -247,7 +247,7 @@ public class Mode1GameManager : MonoBehaviour
     {
         // Re-rolls until a free lane is found; with five lanes and at most four enemies per wave
         // one is always free.
-        switch ((int)(Random.value * 5))
+        switch ((int)(Random.value * 5) % 5)
         {
             case 0:
                 if (!used[0])

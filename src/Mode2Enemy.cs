@@ -82,22 +82,21 @@ public class Mode2Enemy : MonoBehaviour
             }
             else if (attackInterval >= attackMove[0] && attackInterval < attackMove[1])
             {
-                heroNo = 2;
+                heroNo = 1;
             }
         }
-        // heroNo is 2 during the wind-up windows and 0 otherwise, so EnemyImage needs three
-        // entries.
+        // heroNo is 1 then 2 during the wind-up windows and 0 otherwise, so EnemyImage needs
+        // three entries.
         gameObject.GetComponent<SpriteRenderer>().sprite = EnemyImage[heroNo];
         attackInterval += Time.deltaTime;
 
         if (mp != null)
         {
-            // When the hero dies, the enemy resumes walking; a touching tower flag is also dropped
-            // by touch going false.
+            // When the hero dies, the enemy resumes walking unless still touching the tower.
             if (mp.heroHp <= 0)
             {
                 mp = null;
-                touch = false;
+                touch = touchObject[1];
                 touchObject[0] = false;
             }
         }
@@ -133,7 +132,7 @@ public class Mode2Enemy : MonoBehaviour
         // Attack.
         if (collision.gameObject.CompareTag("HeroTower"))
         {
-            touch = false;
+            touch = touchObject[0];
             touchObject[1] = false;
         }
     }

@@ -132,7 +132,7 @@ public class Mode2Player : MonoBehaviour
             if (me.enemyHp <= 0)
             {
                 touchObject[0] = false;
-                touch = false;
+                touch = touchObject[1];
                 me = null;
             }
         }
@@ -189,7 +189,7 @@ public class Mode2Player : MonoBehaviour
     {
         if (collision.gameObject.CompareTag("EnemyTower"))
         {
-            touch = false;
+            touch = touchObject[0];
             touchObject[1] = false;
         }
     }

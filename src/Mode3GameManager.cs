@@ -98,7 +98,7 @@ public class Mode3GameManager : MonoBehaviour
                     {
                         case int n when n < Par:
                             // The float is truncated, so 4 comes up about one time in five.
-                            int RandF = (int)Random.Range(0f, 5f);
+                            int RandF = (int)Random.Range(0f, 5f) % 5;
                             switch (RandF)
                             {
                                 case 4:

@@ -78,11 +78,10 @@ public class PlayerCharCreate : MonoBehaviour
 
     public void DicedeChar(int no)
     {
-        decideNo = true;
-        // 6 sets the flag without changing the choice; heroNo was already reset to -1, so nothing
-        // is bought.
+        // 6 sets neither the flag nor the choice, so nothing is bought.
         if (no != 6)
         {
+            decideNo = true;
             mp = HeroObject[no].GetComponent<Mode2Player>();
             heroNo = no;
         }

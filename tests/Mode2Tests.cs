@@ -18,9 +18,23 @@ public class Mode2Tests
         Program.Start("Mode2");
     }
 
+    /// <summary>
+    /// Objects of that name, or of that tag.
+    /// </summary>
     private static int Count(string name)
     {
-        return Engine.Objects.Count(o => o.name == name);
+        return Engine.Objects.Count(o => o.name == name || o.CompareTag(name));
+    }
+
+    /// <summary>
+    /// Frames pass while the condition holds, for at most 20 s.
+    /// </summary>
+    private static void WaitWhile(System.Func<bool> condition)
+    {
+        for (int i = 0; i < 1200 && condition(); i++)
+        {
+            Program.Run("wait 1");
+        }
     }
 
     [Fact]
@@ -43,9 +57,16 @@ public class Mode2Tests
         Program.Run("send PlayerCharCreate DicedeChar 1");
         Assert.Equal(2, PlayerCharCreate.PlayerhaveMoney);
         Assert.Equal(1, Count("Hero2(Clone)"));
+        Assert.DoesNotContain("Error", Program.Run("send PlayerCharCreate DicedeChar 6"));
 
         Program.Run("send PlayerCharCreate DicedeChar 1");
         Assert.Equal(2, PlayerCharCreate.PlayerhaveMoney);
+        Assert.Equal(1, Count("Hero2(Clone)"));
+
+        // 6 after a choice that money couldn't pay buys nothing either.
+        PlayerCharCreate.PlayerhaveMoney = 12;
+        Assert.DoesNotContain("Error", Program.Run("send PlayerCharCreate DicedeChar 6"));
+        Assert.Equal(12, PlayerCharCreate.PlayerhaveMoney);
         Assert.Equal(1, Count("Hero2(Clone)"));
 
         PlayerCharCreate.PlayerhaveMoney = 11;
@@ -75,6 +96,38 @@ public class Mode2Tests
             }
         }
         Assert.Fail("No enemy was slain.");
+    }
+
+    [Fact]
+    public void UnitsAtATowerStrikeItOnAfterTheirFoeThereFalls()
+    {
+        Mode2EnemyManager.towerEnemyHp = 1000;
+        Game2Player.towerPlayerHp = 1000;
+        PlayerCharCreate.PlayerhaveMoney = 40;
+        Program.Run("send PlayerCharCreate DicedeChar 4");
+        GameObject hero = Program.Find("Hero5(Clone)", false);
+        hero.transform.position = new Vector3(-7.5f, 0, 0);
+        WaitWhile(() => Count("Enemy") == 0);
+        WaitWhile(() => Count("Enemy") > 0);
+        int enemyTowerHp = Mode2EnemyManager.towerEnemyHp;
+        float heroX = hero.transform.position.x;
+        Program.Run("wait 40");
+        Assert.True(Mode2EnemyManager.towerEnemyHp < enemyTowerHp);
+        Assert.Equal(heroX, hero.transform.position.x);
+
+        Object.Destroy(hero);
+        WaitWhile(() => Count("Enemy") == 0);
+        GameObject enemy = Engine.Objects.First(o => o.CompareTag("Enemy"));
+        enemy.transform.position = new Vector3(7.5f, 0, 0);
+        PlayerCharCreate.PlayerhaveMoney = 5;
+        Program.Run("send PlayerCharCreate DicedeChar 0");
+        Program.Find("Hero1(Clone)", false).GetComponent<Mode2Player>().heroHp = 1;
+        WaitWhile(() => Count("Hero1(Clone)") > 0);
+        int playerTowerHp = Game2Player.towerPlayerHp;
+        float enemyX = enemy.transform.position.x;
+        Program.Run("wait 40");
+        Assert.True(Game2Player.towerPlayerHp < playerTowerHp);
+        Assert.Equal(enemyX, enemy.transform.position.x);
     }
 
     [Fact]
