@@ -37,6 +37,18 @@ public class Mode2Tests
         }
     }
 
+    /// <summary>
+    /// Over the next attack cycle the unit stays where it is and the tower loses HP.
+    /// </summary>
+    private static void StrikesTheTowerInPlace(GameObject unit, System.Func<int> towerHp)
+    {
+        int hp = towerHp();
+        float x = unit.transform.position.x;
+        Program.Run("wait 40");
+        Assert.True(towerHp() < hp);
+        Assert.Equal(x, unit.transform.position.x);
+    }
+
     [Fact]
     public void HeroesBringDownTheEnemyTower()
     {
@@ -109,11 +121,7 @@ public class Mode2Tests
         hero.transform.position = new Vector3(-7.5f, 0, 0);
         WaitWhile(() => Count("Enemy") == 0);
         WaitWhile(() => Count("Enemy") > 0);
-        int enemyTowerHp = Mode2EnemyManager.towerEnemyHp;
-        float heroX = hero.transform.position.x;
-        Program.Run("wait 40");
-        Assert.True(Mode2EnemyManager.towerEnemyHp < enemyTowerHp);
-        Assert.Equal(heroX, hero.transform.position.x);
+        StrikesTheTowerInPlace(hero, () => Mode2EnemyManager.towerEnemyHp);
 
         Object.Destroy(hero);
         WaitWhile(() => Count("Enemy") == 0);
@@ -123,11 +131,7 @@ public class Mode2Tests
         Program.Run("send PlayerCharCreate DicedeChar 0");
         Program.Find("Hero1(Clone)", false).GetComponent<Mode2Player>().heroHp = 1;
         WaitWhile(() => Count("Hero1(Clone)") > 0);
-        int playerTowerHp = Game2Player.towerPlayerHp;
-        float enemyX = enemy.transform.position.x;
-        Program.Run("wait 40");
-        Assert.True(Game2Player.towerPlayerHp < playerTowerHp);
-        Assert.Equal(enemyX, enemy.transform.position.x);
+        StrikesTheTowerInPlace(enemy, () => Game2Player.towerPlayerHp);
     }
 
     [Fact]
