@@ -90,7 +90,7 @@ public class CruiserController : MonoBehaviour
     {
         if(efect == null)
         {
-            efect = Instantiate(damageEfect, (Vector3)new Vector2(0, 0), Quaternion.identity);
+            efect = Instantiate(damageEfect, new Vector2(0, 0), Quaternion.identity);
         }
     }
 
@@ -173,7 +173,7 @@ public class CruiserController : MonoBehaviour
         // クルーザーが戻りすぎたらアイコンを生成
         if(nowPosition.x < -11 && !icon)
         {
-            Instantiate(CruiseIcon, (Vector3)new Vector2(-9, nowPosition.y), Quaternion.identity);
+            Instantiate(CruiseIcon, new Vector2(-9, nowPosition.y), Quaternion.identity);
             icon = true;
         }
 

@@ -98,7 +98,7 @@ public class Mode1GameManager : MonoBehaviour
             {
                 if(cruiseCreate == 0)
                 {
-                    Instantiate(cruise, (Vector3)new Vector2(0, 0), Quaternion.identity);
+                    Instantiate(cruise, new Vector2(0, 0), Quaternion.identity);
                     cruiseCreate++;
                 }
                 start += Time.deltaTime;
@@ -345,7 +345,7 @@ public class Mode1GameManager : MonoBehaviour
 
     void PlusMoney(GameObject modeButton)
     {
-        CommandStatus cs = modeButton.GetComponent<CommandStatus>(); ;
+        CommandStatus cs = modeButton.GetComponent<CommandStatus>();
         GameManager.haveMoney += cs.plusMoney;
         GameManager.haveFish += (int)(cs.changeFish * GameManager.grewPower);
         // Each clear raises later fish gains by 10%, e.g. 1.0 to 1.1 to 1.21.
@@ -364,7 +364,7 @@ public class Mode1GameManager : MonoBehaviour
     {
         if (efect == null)
         {
-            efect = Instantiate(damageEfect, (Vector3)new Vector2(0, 0), Quaternion.identity);
+            efect = Instantiate(damageEfect, new Vector2(0, 0), Quaternion.identity);
         }
     }
 
