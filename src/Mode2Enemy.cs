@@ -56,7 +56,7 @@ public class Mode2Enemy : MonoBehaviour
     /// </summary>
     void Attack()
     {
-        int heroNo = 0;
+        int imageNo = 0;
         // Damage lands once per cycle of attackMove[2] seconds, then the cycle restarts.
         if (attackInterval >= attackMove[2])
         {
@@ -78,16 +78,16 @@ public class Mode2Enemy : MonoBehaviour
         {
             if (attackInterval >= attackMove[1] && attackInterval < attackMove[2])
             {
-                heroNo = 2;
+                imageNo = 2;
             }
             else if (attackInterval >= attackMove[0] && attackInterval < attackMove[1])
             {
-                heroNo = 1;
+                imageNo = 1;
             }
         }
-        // heroNo is 1 then 2 during the wind-up windows and 0 otherwise, so EnemyImage needs
+        // imageNo is 1 then 2 during the wind-up windows and 0 otherwise, so EnemyImage needs
         // three entries.
-        gameObject.GetComponent<SpriteRenderer>().sprite = EnemyImage[heroNo];
+        gameObject.GetComponent<SpriteRenderer>().sprite = EnemyImage[imageNo];
         attackInterval += Time.deltaTime;
 
         if (mp != null)

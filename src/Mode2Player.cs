@@ -63,18 +63,18 @@ public class Mode2Player : MonoBehaviour
     /// </summary>
     void Walk()
     {
-        int enemyNo = 0;
+        int imageNo = 0;
         // Two-frame walk cycle: frame 1 between WalkMove[0] and [1], frame 0 otherwise, restarting
         // at WalkMove[1].
         if (walkInterval >= WalkMove[0] && walkInterval < WalkMove[1])
         {
-            enemyNo = 1;
+            imageNo = 1;
         }
         else if (walkInterval >= WalkMove[1])
         {
             walkInterval = 0;
         }
-        gameObject.GetComponent<SpriteRenderer>().sprite = WalkImage[enemyNo];
+        gameObject.GetComponent<SpriteRenderer>().sprite = WalkImage[imageNo];
         walkInterval += Time.deltaTime;
     }
 
@@ -83,12 +83,12 @@ public class Mode2Player : MonoBehaviour
     /// </summary>
     void Attack()
     {
-        int enemyNo = 2;
+        int imageNo = 2;
         // At the end of the cycle the strike flag is cleared so the next cycle can hit again.
         if (attackInterval >= attackMove[2])
         {
             attackInterval = 0;
-            enemyNo = 0;
+            imageNo = 0;
             attacked = false;
         }
         else
@@ -112,18 +112,18 @@ public class Mode2Player : MonoBehaviour
                     }
                 }
                 attacked = true;
-                enemyNo = 0;
+                imageNo = 0;
             }
             else if (attackInterval >= attackMove[0] && attackInterval < attackMove[1])
             {
-                enemyNo = 1;
+                imageNo = 1;
             }
             else if (attackInterval < attackMove[0])
             {
-                enemyNo = 2;
+                imageNo = 2;
             }
         }
-        gameObject.GetComponent<SpriteRenderer>().sprite = EnemyImage[enemyNo];
+        gameObject.GetComponent<SpriteRenderer>().sprite = EnemyImage[imageNo];
         attackInterval += Time.deltaTime;
 
         // After the enemy dies, the hero walks on unless still touching the tower.
